@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+namespace ZENLEREX.Win.Common
+{
+    /// <summary>
+    /// The client's message window.
+    /// </summary>
+    public class MessageWindow
+    {
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(text, caption, buttons, icon);
+        }
+    }
+}
