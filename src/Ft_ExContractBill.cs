@@ -174,6 +174,7 @@ namespace ZENLEREX.Client.Ft
             // The quote entries become lines; their columns that lines lack, such as CusName, are left.
             if (referQuote.SelectData != null)
                 this.dtLines.Merge(referQuote.SelectData.Tables[0], false, MissingSchemaAction.Ignore);
+            referQuote.Dispose();
         }
 
         private void SaveButton_Click(object sender, System.EventArgs e)

@@ -213,7 +213,10 @@ namespace ZENLEREX.Client.Ft
                 frmStorageBill.Show();
             }
             else
+            {
                 frmStorageBill.ShowDialog();
+                frmStorageBill.Dispose();
+            }
         }
 
         private void BrowseRowOperation(int OperationState, bool Copy)
@@ -242,7 +245,10 @@ namespace ZENLEREX.Client.Ft
                 frmStorageBill.Show();
             }
             else
+            {
                 frmStorageBill.ShowDialog();
+                frmStorageBill.Dispose();
+            }
         }
 
         /// <summary>
@@ -268,6 +274,7 @@ namespace ZENLEREX.Client.Ft
                     if (QueryCondition != null)
                         this.QueryOperation();
                 }
+                frmStorageQc.Dispose();
             }
             else
             {
@@ -286,12 +293,13 @@ namespace ZENLEREX.Client.Ft
             // The execution list is filtered by this row's ContractMainID. ContractNo and CusName
             // are only displayed there.
             frmStoragezyb.ConditionCode = "ContractMainID";
-            frmStoragezyb.ConditionName = gridQuery1[gridQuery1.Row, "ContractMainID"].ToString().Trim();
-            frmStoragezyb.ContractCode = gridQuery1[gridQuery1.Row, "ContractNo"].ToString().Trim();
-            frmStoragezyb.CusName = gridQuery1[gridQuery1.Row, "CusName"].ToString().Trim();
+            frmStoragezyb.ConditionName = Convert.ToString(gridQuery1[gridQuery1.Row, "ContractMainID"]).Trim();
+            frmStoragezyb.ContractCode = Convert.ToString(gridQuery1[gridQuery1.Row, "ContractNo"]).Trim();
+            frmStoragezyb.CusName = Convert.ToString(gridQuery1[gridQuery1.Row, "CusName"]).Trim();
 
             // The execution list always opens modally, even inside an MDI parent.
             frmStoragezyb.ShowDialog();
+            frmStoragezyb.Dispose();
         }
 
         private void gridBaseSetQuery_DoubleClick(object sender, EventArgs e)

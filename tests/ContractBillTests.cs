@@ -67,6 +67,11 @@ namespace ZENLEREX.Client.Ft.Tests
             Assert.Equal(new DateTime(2026, 12, 1), saved["SignDate"]);
             DataGridView grid = Ui.Find<DataGridView>(list, "gridQuery1");
             grid.CurrentCell = grid[0, 0];
+            // The customer was left empty: 作业 still opens.
+            string customer = null;
+            Ui.OnNextForm(exe => customer = Ui.Find<TextBox>(exe, "CusName").Text);
+            Ui.Click(list, "ZyButton");
+            Assert.Equal("", customer);
             Ui.Click(list, "BrowseButton");
             Assert.Equal(new object[] { "安装调试" }, Lines(Ui.Bill(list)).Rows.Cast<DataRow>().Select(r => r["ItemName"]));
         }
