@@ -182,7 +182,7 @@ namespace ZENLEREX.Client.Ft
             this.ServerQueryOperationObjectCode = "Ft_ExContract_ConditionQuery";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Ft_ImContractList_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Ft_ExContractList_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.BrowseRowQueryCondition)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridQuery1)).EndInit();
 
@@ -345,7 +345,7 @@ namespace ZENLEREX.Client.Ft
             }
         }
 
-        private void Ft_ImContractList_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        private void Ft_ExContractList_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             switch (e.KeyCode)
             {
