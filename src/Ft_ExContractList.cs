@@ -200,22 +200,22 @@ namespace ZENLEREX.Client.Ft
             // bill.
             base.UpdateBrowseRowQueryCondition();
 
-            Ft_ExContractBill frmStorageBill = new Ft_ExContractBill();
-            frmStorageBill.QueryCondition = BrowseRowQueryCondition;
-            frmStorageBill.QueryData = QueryReturnTable;
-            frmStorageBill.OperationState = 0;
+            Ft_ExContractBill frmContractBill = new Ft_ExContractBill();
+            frmContractBill.QueryCondition = BrowseRowQueryCondition;
+            frmContractBill.QueryData = QueryReturnTable;
+            frmContractBill.OperationState = 0;
 
             // Inside an MDI parent the bill opens as a non-modal child. Otherwise it opens modally
             // and the list waits for it to close.
             if (MdiParent != null)
             {
-                frmStorageBill.MdiParent = MdiParent;
-                frmStorageBill.Show();
+                frmContractBill.MdiParent = MdiParent;
+                frmContractBill.Show();
             }
             else
             {
-                frmStorageBill.ShowDialog();
-                frmStorageBill.Dispose();
+                frmContractBill.ShowDialog();
+                frmContractBill.Dispose();
             }
         }
 
@@ -233,21 +233,21 @@ namespace ZENLEREX.Client.Ft
 
             base.UpdateBrowseRowQueryCondition();
 
-            Ft_ExContractBill frmStorageBill = new Ft_ExContractBill();
-            frmStorageBill.Copy = Copy;
-            frmStorageBill.QueryCondition = BrowseRowQueryCondition;
-            frmStorageBill.OperationState = OperationState;
-            frmStorageBill.QueryData = QueryReturnTable;
+            Ft_ExContractBill frmContractBill = new Ft_ExContractBill();
+            frmContractBill.Copy = Copy;
+            frmContractBill.QueryCondition = BrowseRowQueryCondition;
+            frmContractBill.OperationState = OperationState;
+            frmContractBill.QueryData = QueryReturnTable;
 
             if (MdiParent != null)
             {
-                frmStorageBill.MdiParent = MdiParent;
-                frmStorageBill.Show();
+                frmContractBill.MdiParent = MdiParent;
+                frmContractBill.Show();
             }
             else
             {
-                frmStorageBill.ShowDialog();
-                frmStorageBill.Dispose();
+                frmContractBill.ShowDialog();
+                frmContractBill.Dispose();
             }
         }
 
@@ -259,22 +259,22 @@ namespace ZENLEREX.Client.Ft
         {
             if (bShowDialog)
             {
-                Ft_ExContractQc frmStorageQc = new Ft_ExContractQc();
-                frmStorageQc.ShowDialog();
+                Ft_ExContractQc frmContractQc = new Ft_ExContractQc();
+                frmContractQc.ShowDialog();
                 // If the dialog returns no condition, the previous condition, title and grid
                 // contents are kept.
-                if (frmStorageQc.QueryCondition != null)
+                if (frmContractQc.QueryCondition != null)
                 {
-                    QueryCondition = frmStorageQc.QueryCondition;
+                    QueryCondition = frmContractQc.QueryCondition;
                     CommonProcess commonProcess = new CommonProcess();
                     // The title bar shows the readable text of the condition that was just
                     // entered.
-                    commonProcess.BrowseRowData(TitleBar, "QueryCondition", frmStorageQc.TitleCondition);
+                    commonProcess.BrowseRowData(TitleBar, "QueryCondition", frmContractQc.TitleCondition);
 
                     if (QueryCondition != null)
                         this.QueryOperation();
                 }
-                frmStorageQc.Dispose();
+                frmContractQc.Dispose();
             }
             else
             {
@@ -289,17 +289,17 @@ namespace ZENLEREX.Client.Ft
             if (gridQuery1.Rows.Count == gridQuery1.Rows.Fixed || gridQuery1.Row == gridQuery1.Rows.Fixed - 1)
                 return;
 
-            Ft_ExContractExeList frmStoragezyb = new Ft_ExContractExeList();
+            Ft_ExContractExeList frmContractExeList = new Ft_ExContractExeList();
             // The execution list is filtered by this row's ContractMainID. ContractNo and CusName
             // are only displayed there.
-            frmStoragezyb.ConditionCode = "ContractMainID";
-            frmStoragezyb.ConditionName = Convert.ToString(gridQuery1[gridQuery1.Row, "ContractMainID"]).Trim();
-            frmStoragezyb.ContractCode = Convert.ToString(gridQuery1[gridQuery1.Row, "ContractNo"]).Trim();
-            frmStoragezyb.CusName = Convert.ToString(gridQuery1[gridQuery1.Row, "CusName"]).Trim();
+            frmContractExeList.ConditionCode = "ContractMainID";
+            frmContractExeList.ConditionName = Convert.ToString(gridQuery1[gridQuery1.Row, "ContractMainID"]).Trim();
+            frmContractExeList.ContractCode = Convert.ToString(gridQuery1[gridQuery1.Row, "ContractNo"]).Trim();
+            frmContractExeList.CusName = Convert.ToString(gridQuery1[gridQuery1.Row, "CusName"]).Trim();
 
             // The execution list always opens modally, even inside an MDI parent.
-            frmStoragezyb.ShowDialog();
-            frmStoragezyb.Dispose();
+            frmContractExeList.ShowDialog();
+            frmContractExeList.Dispose();
         }
 
         private void gridBaseSetQuery_DoubleClick(object sender, EventArgs e)
